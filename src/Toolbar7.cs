@@ -1,0 +1,42 @@
+using UnityEngine;
+
+//http://www.unifycommunity.com/wiki/index.php?title=Toolbar
+
+public class Toolbar7 : MonoBehaviour
+{
+
+    public Texture buttonImage;
+
+    private Toolbars toolbars;
+
+    void Awake()
+    {
+        Debug.Log("Toolbar7::Awake");
+        toolbars = GetComponent<Toolbars>();
+    }
+
+
+    void OnGUI()
+    {
+        var ww = Screen.width;
+        // Sizes come from the same integer percentages as the other toolbar buttons.
+        var bar = 48 * ww / 1000;
+        var m = 10 * ww / 1000;
+
+        var WIDTH = bar;
+        var HEIGHT = bar;
+
+        // This is slot 7, at 36*m+8.
+        using (new GUILayout.AreaScope(new Rect(36 * m+8, 8, WIDTH, HEIGHT)))
+        {
+
+            if (GUILayout.Button(buttonImage,
+                GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))
+            {
+                // Hide the other panels, except index 7, before toggling this one.
+                toolbars.HideAllSideBars(7);
+                toolbars.sideBar7.ShowHide();
+            }
+        }
+    }
+}

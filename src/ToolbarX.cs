@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+//http://www.unifycommunity.com/wiki/index.php?title=Toolbar
+
+public class ToolbarX : MonoBehaviour
+{
+    public Texture tex;
+    public Console console;
+
+    /// <summary>
+    /// While hidden, no button is drawn, leaving the slot at 42*m+8 to Toolbar8.
+    /// </summary>
+    private bool show=false;
+
+    public void SetShow(bool b)
+    {
+        show = b;
+        // Hiding this button also hides the console, but showing it does not open the console.
+        if (!b)
+        {
+            console.SetShow(b);
+        }
+    }
+    void OnGUI()
+    {
+        if (!show) { return; }
+        var ww = Screen.width;
+        // Sizes come from the same integer percentages as the toolbar buttons.
+        var bar = 48 * ww / 1000;
+        var m = 10 * ww / 1000;
+
+        var WIDTH = bar;
+        var HEIGHT = bar;
+
+        // This is the same position as Toolbar8, so both buttons overlap while this one is shown.
+        using (new GUILayout.AreaScope(new Rect(42 * m + 8, 8, WIDTH, HEIGHT)))
+        {
+            if (GUILayout.Button(tex,
+                GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))
+            {
+                console.ShowHide();
+            }
+        }
+    }
+}
