@@ -84,6 +84,9 @@ public class Global{
         bands[0].Add(new Block("gain", 7, 3));
         bands[0].Add(new Block("hiss", 8, 3));
         bands[0].Add(new Block("hum", 9, 3));
+        for (int i = 0; i < bands[0].Count; i++){
+            bands[0][i].SetOdds(eqStarts[i]);
+        }
         //SFX Type
         bands[1] = new List<Block>();
         bands[1].Add(new Block("none", 0,3));
@@ -356,7 +359,17 @@ public class Global{
 
     ///==========^ TOTALS FUNCTIONS ^
 
+    /// <summary>
+    /// A right answer raises the band's bias and lowers the odds of its band, song, mode and task by
+    /// one; a wrong one does the opposite. Odds never fall below 1.
+    /// </summary>
     public bool UpdateWeights(int index, int s, int m, int t, bool yay){
+        int step = yay ? -1 : 1;
+        bands[0][index].bias -= step;
+        Block[] drawn = { bands[0][index], songs[currentSong][s], modes[m], tasks[t] };
+        foreach (Block block in drawn){
+            block.SetOdds(System.Math.Max(1, block.GetOdds() + step));
+        }
         return true;
     }
 
@@ -409,9 +422,7 @@ public class Global{
         if (totalAB < abWin && totalSong < songWin && totalEQ < eqWin)
             temp = true;
 
-        // Overrides the quota result just computed, so only the per-band check below decides the
-        // win; every bands[0] entry must have a bias of at least hack.
-        temp = true;
+        // Besides the quotas, every bands[0] entry must have a bias of at least hack.
         for (int i = 0; i < bands[0].Count; i++){
             // The threshold is 10 normally and 3 in debug mode (see SetDebug), so debug needs
             // fewer correct answers per EQ fault.

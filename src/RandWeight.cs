@@ -67,11 +67,20 @@ public class RandWeight : MonoBehaviour {
         audioSource.clip = audioClip;
         audioSource.Play();
         isPlaying = true;
+        if (hints) {
+            Resources.UnloadAsset(hintClip);
+            hintClip = Resources.Load(hintPath) as AudioClip;
+            hintSource.clip = hintClip;
+            hintSource.Play();
+            StartFade();
+        }
     }
 
     private void SetPath() {
         // For example, task Core1, AB, Pank and band name X gives "Audio/Core1/AB/Pank/ogg/X".
         lastPath = "Audio/" + taskPath + "/" + abPath + "/" + songPath + "/ogg/" + eqPath;
+        // The hint is the same clip with the task's first band, the unprocessed reference.
+        hintPath = "Audio/" + taskPath + "/" + abPath + "/" + songPath + "/ogg/" + G.bands[G.GetTask()][0].GetName();
         Debug.Log("SetPath || " + lastPath);
     }
 

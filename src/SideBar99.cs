@@ -59,7 +59,7 @@ public class SideBar99 : MonoBehaviour
     //////////////////////////////////////////
     void Awake()
     {
-        Debug.Log("SideBar3::Awake");
+        Debug.Log("SideBar99::Awake");
 
         var www = Screen.width;
         scale = www / 1000f;

@@ -26,7 +26,7 @@ public class Toolbar8 : MonoBehaviour
         var WIDTH = bar;
         var HEIGHT = bar;
 
-        // This is slot 8, at 42*m+8, the same spot ToolbarX draws at when shown.
+        // This is slot 8, at 42*m+8; ToolbarX draws in the next slot when shown.
         using (new GUILayout.AreaScope(new Rect(42 * m+8, 8, WIDTH, HEIGHT)))
         {
             if (GUILayout.Button(buttonImage,

@@ -9,7 +9,7 @@ public class ToolbarX : MonoBehaviour
     public Console console;
 
     /// <summary>
-    /// While hidden, no button is drawn, leaving the slot at 42*m+8 to Toolbar8.
+    /// While hidden, no button is drawn in its slot at 48*m+8, the one after Toolbar8's.
     /// </summary>
     private bool show=false;
 
@@ -33,8 +33,8 @@ public class ToolbarX : MonoBehaviour
         var WIDTH = bar;
         var HEIGHT = bar;
 
-        // This is the same position as Toolbar8, so both buttons overlap while this one is shown.
-        using (new GUILayout.AreaScope(new Rect(42 * m + 8, 8, WIDTH, HEIGHT)))
+        // This is the slot after Toolbar8's, at 48*m+8.
+        using (new GUILayout.AreaScope(new Rect(48 * m + 8, 8, WIDTH, HEIGHT)))
         {
             if (GUILayout.Button(tex,
                 GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))
