@@ -17,7 +17,7 @@ using UnityEngine.UI;
 public class Host
 {
     /// <summary>How long each command lets the frames run, so delayed click blocks settle.</summary>
-    const float settle = 0.15f;
+    const float settle = 0.2f;
 
     readonly List<GameObject> scene = new List<GameObject>();
     List<string> lastFrame = new List<string>();
