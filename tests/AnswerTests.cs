@@ -15,7 +15,10 @@ public class AnswerTests
         Assert.Equal(1, host.R.attempts);
 
         host.Run("press Next");
-        host.Run("press Answer" + (host.R.GetLastEQRand() + 1) % 10);
+        int band = host.R.GetLastEQRand();
+        int bias = Global.GetInstance().bands[0][band].bias;
+        host.Run("press Answer" + (band + 1) % 10);
+        Assert.Equal(bias - 1, Global.GetInstance().bands[0][band].bias);
         Assert.Equal(2, host.R.attempts);
         Assert.Equal(1, host.R.correct);
         Assert.Contains("Audio Jeer: jeer playing", host.Run("look"));
