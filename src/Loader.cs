@@ -17,6 +17,11 @@ public class Loader : MonoBehaviour {
 
     private XMLData quiz;
 
+    /// <summary>
+    /// The names that a quiz gives G.tasks[0..3] in its elements.
+    /// </summary>
+    private static readonly string[] taskKeys = { "core1", "core2", "delay", "gain" };
+
     private string QuizFile() { return Application.streamingAssetsPath + "/quizzes.xml"; }
 
     private void Awake() {
@@ -50,9 +55,8 @@ public class Loader : MonoBehaviour {
         R.stealth = quiz.stealth;
         Apply(G.modes[0], "nonab");
         Apply(G.modes[1], "ab");
-        string[] tasks = { "core1", "core2", "delay", "gain" };
-        for (int i = 0; i < tasks.Length; i++) {
-            Apply(G.tasks[i], tasks[i]);
+        for (int i = 0; i < taskKeys.Length; i++) {
+            Apply(G.tasks[i], taskKeys[i]);
         }
         for (int i = 0; i < 10; i++) {
             Apply(G.songs[0][i], "song" + (i + 1));
@@ -91,14 +95,11 @@ public class Loader : MonoBehaviour {
             new XElement("stealth", R.stealth));
         Add(element, G.modes[1], "ab");
         Add(element, G.modes[0], "nonab");
-        string[] tasks = { "core1", "core2", "delay", "gain" };
-        for (int i = 0; i < tasks.Length; i++) {
-            Add(element, G.tasks[i], tasks[i]);
+        for (int i = 0; i < taskKeys.Length; i++) {
+            Add(element, G.tasks[i], taskKeys[i]);
         }
         for (int i = 0; i < 10; i++) {
             Add(element, G.songs[G.GetSong()][i], "song" + (i + 1));
-        }
-        for (int i = 0; i < 10; i++) {
             Add(element, G.bands[0][i], "band" + (i + 1));
         }
         doc.Root.Add(element);

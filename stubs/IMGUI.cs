@@ -79,7 +79,7 @@ namespace UnityEngine
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, top;
     }
 
     public class GUIStyle
