@@ -29,15 +29,14 @@ public class Host
     {
         main = Add("Main");
         var toolbars = main.AddComponent<Toolbars>();
-        string[] icons = { "Tasks", "Modes", "Score", "Tracks", "Core1", "Core2", "Delay", "Gain" };
-        main.AddComponent<Toolbar1>().buttonImage = Icon(icons[0]);
-        main.AddComponent<Toolbar2>().buttonImage = Icon(icons[1]);
-        main.AddComponent<Toolbar3>().buttonImage = Icon(icons[2]);
-        main.AddComponent<Toolbar4>().buttonImage = Icon(icons[3]);
-        main.AddComponent<Toolbar5>().buttonImage = Icon(icons[4]);
-        main.AddComponent<Toolbar6>().buttonImage = Icon(icons[5]);
-        main.AddComponent<Toolbar7>().buttonImage = Icon(icons[6]);
-        main.AddComponent<Toolbar8>().buttonImage = Icon(icons[7]);
+        main.AddComponent<Toolbar1>().buttonImage = Icon("Tasks");
+        main.AddComponent<Toolbar2>().buttonImage = Icon("Modes");
+        main.AddComponent<Toolbar3>().buttonImage = Icon("Score");
+        main.AddComponent<Toolbar4>().buttonImage = Icon("Tracks");
+        main.AddComponent<Toolbar5>().buttonImage = Icon("Core1");
+        main.AddComponent<Toolbar6>().buttonImage = Icon("Core2");
+        main.AddComponent<Toolbar7>().buttonImage = Icon("Delay");
+        main.AddComponent<Toolbar8>().buttonImage = Icon("Gain");
         main.AddComponent<Toolbar99>().buttonImage = Icon("About");
         var toolbarX = main.AddComponent<ToolbarX>();
         toolbarX.tex = Icon("Console");
