@@ -19,8 +19,12 @@ public class Prefs : MonoBehaviour {
     public string GetGraderID() { return emailGrader; }
 
     private void Awake() {
-        // A duplicate destroys only this component, not its GameObject.
+        // A duplicate from a later load of the scene hands its fields to the kept instance, which
+        // fills and wires them; it destroys only this component, not its GameObject.
         if(instance != null && instance != this) {
+            instance.inputFieldMe = inputFieldMe;
+            instance.inputFieldGrader = inputFieldGrader;
+            instance.Start();
             Destroy(this);
         } else {
             instance = this;

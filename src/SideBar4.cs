@@ -17,7 +17,7 @@ public class SideBar4 : MonoBehaviour
 
     Vector2 scrollPosition = new Vector2(0, 0);
 
-    private Rect windowRect = new Rect(8, 60  + 8, 444, Screen.height - 16 - 60 - 28);
+    private Rect windowRect;
     private Rect titleBarRect = new Rect(0f, 0f, 10000f, 40f);
     private GUIContent clearLabel = new GUIContent("Reset", "Reset the Score.");
 
@@ -173,6 +173,7 @@ public class SideBar4 : MonoBehaviour
                 // the loop has finished.
                 Block block = G.songs[si][i]; block.SetSolo(false); block.SetMute(false); G.UpdateCurrentSongOdds();
             }
+            R.Restore();
         }
 
         GUILayout.EndHorizontal();
@@ -183,7 +184,7 @@ public class SideBar4 : MonoBehaviour
         // This button covers the whole window below the title strip and is drawn last, so it only
         // takes clicks that no earlier control handled, giving click-outside-to-close inside the
         // panel.
-        if (GUI.Button(new Rect(0, 20, 2048, 2048), ""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048), ""))
         {
             Hide();
         }

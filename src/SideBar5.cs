@@ -136,7 +136,7 @@ public class SideBar5 : MonoBehaviour
 
             // While a band stays soloed it is forced unmuted and the odds are recomputed on every
             // repaint.
-            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); G.UpdateCurrentEQOdds(); }
+            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); BH.MuteBand(i, true); G.UpdateCurrentEQOdds(); }
             if (GUILayout.Button("S", buttonStyle, GUILayout.Width(36 * scale), GUILayout.Height(36 * scale)))
             {
                 Debug.Log("Swc");
@@ -173,10 +173,12 @@ public class SideBar5 : MonoBehaviour
             {
                 for (int i = 0; i < n; i++)
                 {
-                    // Reset clears solo and mute on the flags only; BH.MuteBand is not called
-                    // here.
+                    // Reset clears solo and mute on the flags and the answer buttons; R then
+                    // plays the drawn question again.
                     Block block = G.bands[si][i]; block.SetSolo(false); block.SetMute(false); G.UpdateCurrentEQOdds();
+                    BH.MuteBand(i, true);
                 }
+                R.Restore();
             }
         }
 
@@ -189,7 +191,7 @@ public class SideBar5 : MonoBehaviour
 
         // Drawn last across the whole window body, this button takes only clicks no earlier
         // control used, and it closes the panel.
-        if (GUI.Button(new Rect(0, 20, 2048, 2048), ""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048), ""))
         {
             Hide();
         }

@@ -135,7 +135,7 @@ public class SideBar6 : MonoBehaviour
             if (G.GetDebug()) GUILayout.Label(block.GetOdds().ToString(), defaultLabelStyle);
 
             // A soloed band stays unmuted, with the odds recomputed on each repaint.
-            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); G.UpdateCurrentEQOdds(); }
+            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); BH.MuteBand(i, true); G.UpdateCurrentEQOdds(); }
             if (GUILayout.Button("S", buttonStyle, GUILayout.Width(36 * scale), GUILayout.Height(36 * scale)))
             {
                 Debug.Log("Swd");
@@ -172,9 +172,12 @@ public class SideBar6 : MonoBehaviour
             {
                 for (int i = 0; i < n; i++)
                 {
-                    // Only solo and mute flags and odds are reset; no audio mute call is made.
+                    // Solo and mute flags, odds and the answer buttons are reset; R then plays
+                    // the drawn question again.
                     Block block = G.bands[si][i]; block.SetSolo(false); block.SetMute(false); G.UpdateCurrentEQOdds();
+                    BH.MuteBand(i, true);
                 }
+                R.Restore();
             }
         }
 
@@ -186,7 +189,7 @@ public class SideBar6 : MonoBehaviour
 
         // This invisible full-window button is drawn after every other control, so it closes the
         // panel only on clicks that nothing else took.
-        if (GUI.Button(new Rect(0, 20, 2048, 2048), ""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048), ""))
         {
             Hide();
         }

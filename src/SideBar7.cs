@@ -135,7 +135,7 @@ public class SideBar7 : MonoBehaviour
             if (G.GetDebug()) GUILayout.Label(block.GetOdds().ToString(), defaultLabelStyle);
 
             // A soloed band is kept unmuted, with the odds refreshed on every repaint.
-            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); G.UpdateCurrentEQOdds();}
+            if (block.GetSolo()) { GUI.color = Color.yellow; block.SetMute(false); BH.MuteBand(i, true); G.UpdateCurrentEQOdds(); }
             if (GUILayout.Button("S", buttonStyle, GUILayout.Width(36 * scale), GUILayout.Height(36 * scale)))
             {
                 Debug.Log("Swe");
@@ -171,10 +171,12 @@ public class SideBar7 : MonoBehaviour
             {
                 for (int i = 0; i < n; i++)
                 {
-                    // Reset changes the flags and odds only; the audio mute state is left as it
-                    // was.
+                    // Reset changes the flags, odds and answer buttons, then R plays the drawn
+                    // question again.
                     Block block = G.bands[si][i]; block.SetSolo(false); block.SetMute(false); G.UpdateCurrentEQOdds();
+                    BH.MuteBand(i, true);
                 }
+                R.Restore();
             }
         }
         GUILayout.Space(4);
@@ -185,7 +187,7 @@ public class SideBar7 : MonoBehaviour
 
         // The catch-all close button is drawn last and invisible, so it receives only otherwise
         // unused clicks inside the window.
-        if (GUI.Button(new Rect(0, 20, 2048, 2048), ""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048), ""))
         {
             Hide();
         }

@@ -181,6 +181,7 @@ public class SideBar8 : MonoBehaviour
                 // A soloed band is forced unmuted on every repaint, and the odds are refreshed
                 // each frame while a solo is set.
                 B.SetMute(false);
+                BH.MuteBand(n, true);
                 G.UpdateCurrentEQOdds();
             }
             if (GUILayout.Button("S", buttonStyle
@@ -230,7 +231,7 @@ public class SideBar8 : MonoBehaviour
         }
     }
     GUILayout.EndScrollView();
-    // Reset only clears the flags and odds; it makes no RandWeight or ButtonHandler calls.
+    // Reset clears the flags, odds and answer buttons, and R plays the drawn question again.
     GUI.contentColor = Color.white;
 
         // Reset button: clears solos and mutes
@@ -249,8 +250,10 @@ public class SideBar8 : MonoBehaviour
                     Block B = G.bands[sa][n];
                     B.SetSolo(false);
                     B.SetMute(false);
+                    BH.MuteBand(n, true);
                     G.UpdateCurrentEQOdds();
                 }
+                R.Restore();
             }
         }
 
@@ -262,7 +265,7 @@ public class SideBar8 : MonoBehaviour
         // An invisible full-window button drawn last catches clicks not taken by the controls
         // above and closes the panel.
         GUI.color = Color.clear;
-        if (GUI.Button(new Rect(0, 20, 2048, 2048),""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048),""))
         {
             Hide();
         }

@@ -146,7 +146,7 @@ public class SideBar99 : MonoBehaviour
         // A clear, oversized button drawn last closes the panel on clicks not caught by the
         // controls above.
         GUI.color = Color.clear;
-        if (GUI.Button(new Rect(0, 20, 2048, 2048),""))
+        if (GUI.Button(new Rect(0, 40, 2048, 2048),""))
         {
             Hide();
         }

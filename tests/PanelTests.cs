@@ -36,6 +36,8 @@ public class PanelTests
         Assert.Contains("HandleNext ||", host.Run("press Next"));
     }
 
+    static string LastPath(string log) => System.Array.FindLast(log.Split('\n'), line => line.StartsWith("SetPath ||"));
+
     [Fact]
     public void TrackPanelSolosMutesAndResets()
     {
@@ -56,13 +58,15 @@ public class PanelTests
         string muted = G.songs[G.GetSong()][5].GetName();
         host.Click("\"" + muted + "\"", "\"M\"");
         Assert.Contains("button \"M\" (red)", host.Run("look"));
+        string question = "";
         for (int i = 0; i < 60; i++)
         {
-            host.AnswerRightAndNext();
+            question = Scene.Capture(host.AnswerRightAndNext);
             Assert.NotEqual(5, host.R.GetLastSongRand());
         }
         host.Click("\"" + muted + "\"", "\"S\"");
-        host.Click("\"Reset\"");
+        // Reset plays the drawn question again, not the soloed track.
+        Assert.Equal(LastPath(question), LastPath(host.Click("\"Reset\"")));
         string look = host.Run("look");
         Assert.DoesNotContain("(red)\n", look.Replace("[Pin] (red)", ""));
         Assert.DoesNotContain("(yellow)", look);
@@ -71,7 +75,7 @@ public class PanelTests
     [Fact]
     public void BandPanelsSoloTheBandMuteItsButtonAndReset()
     {
-        Host host = Scene.Start(3);
+        Host host = Scene.Start(1);
         Global G = Global.GetInstance();
         string[] panels = { "[Core1]", "[Core2]", "[Delay]", "[Gain]" };
         for (int p = 0; p < 4; p++)
@@ -83,7 +87,8 @@ public class PanelTests
             Assert.Matches("Answer6 \"[^\"]*\" disabled", host.Run("look"));
             host.Click("\"Reset\"");
             Assert.False(G.bands[p][3].GetSolo() || G.bands[p][6].GetMute());
-            host.Find<UnityEngine.UI.Button>("Answer6").interactable = true;
+            Assert.DoesNotContain("disabled", host.Run("look"));
+            Assert.Equal(G.bands[G.GetTask()][host.R.GetLastEQRand()].GetName(), host.R.audioSource.clip.name);
         }
     }
 

@@ -108,6 +108,13 @@ public class QuizTests
         string me = "me" + Guid.NewGuid().ToString("N") + "@school.example";
         host.Run("type Email " + me);
         host.Run("type Grader teacher@school.example");
+        // The scene loaded again keeps the first Prefs, which fills and saves the new fields.
+        Host again = new Host();
+        Assert.Contains("Field Email: " + me, again.Run("look"));
+        me = "again" + me;
+        again.Run("type Email " + me);
+        // The kept Prefs is one of the first load's objects, and saves in their frames.
+        host.Frame(0);
         string look = Scene.Start().Run("look");
         Assert.Contains("Field Email: " + me, look);
         Assert.Contains("Field Grader: teacher@school.example", look);
