@@ -6,7 +6,7 @@ public class Global{
 
     private static Global instance;
 
-    private int currentSong;
+    private int songGroup;
     private int currentTask;
 
     public List<Block> modes;
@@ -17,7 +17,7 @@ public class Global{
     private bool damaged;
 
     /// <summary>
-    /// Index 0 holds full mixes and index 1 holds instrument stems; currentSong selects which one
+    /// Index 0 holds full mixes and index 1 holds instrument stems; songGroup selects which one
     /// the song helpers use.
     /// </summary>
     public List<Block>[] songs = new List<Block>[2];
@@ -43,7 +43,7 @@ public class Global{
     /// <summary>
     /// Per-band bias each EQ fault must reach to win; SetDebug switches it between 10 and 3.
     /// </summary>
-    private int hack = 10;
+    private int winBias = 10;
 
     private string version = "23.9.8";
 
@@ -147,46 +147,46 @@ public class Global{
     /// Selects songs[0] or songs[1]; any other value makes the song helpers throw, since songs has
     /// two slots.
     /// </summary>
-    public void SetSong(int index){
-         currentSong = index;
+    public void SetSongGroup(int index){
+         songGroup = index;
     }
 
-    public int GetSong(){
-        return currentSong;
+    public int GetSongGroup(){
+        return songGroup;
     }
 
     /// <summary>
     /// Keeps at most the solo at index within the current song catalogue; an out-of-range index
     /// clears every solo.
     /// </summary>
-    public void ClearSolos1(int index){
-        for (int i = 0; i < songs[currentSong].Count; i++){
+    public void ClearSongSolos(int index){
+        for (int i = 0; i < songs[songGroup].Count; i++){
             if (i != index)
-                songs[currentSong][i].SetSolo(false);
+                songs[songGroup][i].SetSolo(false);
         }
     }
 
     /// <summary>
     /// Keeps only the first soloed entry and clears all later ones, so at most one solo remains.
     /// </summary>
-    public void ClearSolos2(){
+    public void ClearLaterSongSolos(){
         bool found = false;
-        for (int i = 0; i < songs[currentSong].Count; i++){
+        for (int i = 0; i < songs[songGroup].Count; i++){
             if (found)
-                songs[currentSong][i].SetSolo(false);
-            else if (songs[currentSong][i].GetSolo())
+                songs[songGroup][i].SetSolo(false);
+            else if (songs[songGroup][i].GetSolo())
                 found = true;
         }
     }
 
-    public void ClearSolos3(int index){
+    public void ClearEQSolos(int index){
         for (int i = 0; i <bands[0].Count; i++){
             if (i != index)
                 bands[0][i].SetSolo(false);
         }
     }
 
-    public void ClearSolos4(){
+    public void ClearLaterEQSolos(){
         bool found = false;
         for (int i = 0; i < bands[0].Count; i++){
             if (found)
@@ -210,7 +210,7 @@ public class Global{
         }
     }
 
-    public void ClearSolos6(){
+    public void ClearLaterABSolos(){
         bool found = false;
         for (int i = 0; i < modes.Count; i++){
             if (found)
@@ -236,7 +236,7 @@ public class Global{
     }
 
         public void UpdateCurrentSongOdds(){
-        for (int i = 0; i < songs[currentSong].Count; i++){
+        for (int i = 0; i < songs[songGroup].Count; i++){
         }
     }
 
@@ -303,28 +303,28 @@ public class Global{
 
     public int GetSongChances(){
         int total = 0;
-        for (int i = 0; i < songs[currentSong].Count; i++){
-            total = total + songs[currentSong][i].GetCurrentOdds();
+        for (int i = 0; i < songs[songGroup].Count; i++){
+            total = total + songs[songGroup][i].GetCurrentOdds();
         }
         return total;
     }
 
     public int GetSongOdds(){
         int total = 0;
-        for (int i = 0; i < songs[currentSong].Count; i++){
-            total = total + songs[currentSong][i].GetOdds();
+        for (int i = 0; i < songs[songGroup].Count; i++){
+            total = total + songs[songGroup][i].GetOdds();
         }
         return total-songStart;
     }
 
     /// <summary>
-    /// Prefix sum over the catalogue chosen by currentSong, so the result changes if SetSong is
+    /// Prefix sum over the catalogue chosen by songGroup, so the result changes if SetSongGroup is
     /// called between rolls.
     /// </summary>
     public int GetSongWeight(int index){
         int total = 0;
         for (int i = 0; i < index; i++){
-            total = total + songs[currentSong][i].GetCurrentOdds();
+            total = total + songs[songGroup][i].GetCurrentOdds();
         }
         return total;
     }
@@ -366,7 +366,7 @@ public class Global{
     public bool UpdateWeights(int index, int s, int m, int t, bool yay){
         int step = yay ? -1 : 1;
         bands[0][index].bias -= step;
-        Block[] drawn = { bands[0][index], songs[currentSong][s], modes[m], tasks[t] };
+        Block[] drawn = { bands[0][index], songs[songGroup][s], modes[m], tasks[t] };
         foreach (Block block in drawn){
             block.SetOdds(System.Math.Max(1, block.GetOdds() + step));
         }
@@ -395,8 +395,8 @@ public class Global{
     }
 
     public int CheckForSongSolo(int index){
-        for (int i = 0; i < songs[currentSong].Count; i++){
-            if (songs[currentSong][i].GetSolo()){
+        for (int i = 0; i < songs[songGroup].Count; i++){
+            if (songs[songGroup][i].GetSolo()){
                 Debug.Log("Solo | Song: " + i);
                 return i;
             }
@@ -422,11 +422,11 @@ public class Global{
         if (totalAB < abWin && totalSong < songWin && totalEQ < eqWin)
             temp = true;
 
-        // Besides the quotas, every bands[0] entry must have a bias of at least hack.
+        // Besides the quotas, every bands[0] entry must have a bias of at least winBias.
         for (int i = 0; i < bands[0].Count; i++){
             // The threshold is 10 normally and 3 in debug mode (see SetDebug), so debug needs
             // fewer correct answers per EQ fault.
-            if (bands[0][i].bias < hack)
+            if (bands[0][i].bias < winBias)
                 temp = false;
         }
 
@@ -448,8 +448,8 @@ public class Global{
     public float GetSongFill(){
         float value = 0.5f;
         int total = 0;
-        for (int i = 0; i < songs[currentSong].Count; i++){
-            total = total + songs[currentSong][i].GetOdds();
+        for (int i = 0; i < songs[songGroup].Count; i++){
+            total = total + songs[songGroup][i].GetOdds();
         }
         // Same mapping against songStart (110): a total of 110 gives 0.5 and 220 gives 0.
         value = 0.5f*total/songStart;
@@ -484,9 +484,9 @@ public class Global{
     public void SetDebug(bool b){
         debug = b;
         if (debug)
-            hack = 3;
+            winBias = 3;
         else
-            hack = 10;
+            winBias = 10;
     }
 
     public bool GetDebug(){

@@ -99,7 +99,7 @@ public class Loader : MonoBehaviour {
             Add(element, G.tasks[i], taskKeys[i]);
         }
         for (int i = 0; i < 10; i++) {
-            Add(element, G.songs[G.GetSong()][i], "song" + (i + 1));
+            Add(element, G.songs[G.GetSongGroup()][i], "song" + (i + 1));
             Add(element, G.bands[0][i], "band" + (i + 1));
         }
         doc.Root.Add(element);

@@ -95,7 +95,7 @@ public class RandWeight : MonoBehaviour {
         SetWiseAB(lastABRand, false);
 
         lastSongRand = GetSong();
-        SetWiseSong(G.GetSong(), lastSongRand, false);
+        SetWiseSong(G.GetSongGroup(), lastSongRand, false);
 
         lastEQRand = GetEQ();
         SetWiseEQ(lastEQRand, false);
@@ -126,7 +126,7 @@ public class RandWeight : MonoBehaviour {
     public void Restore() {
         SetWiseAB(lastABRand, false);
         SetWiseTask(lastTaskRand, false);
-        SetWiseSong(G.GetSong(), lastSongRand, false);
+        SetWiseSong(G.GetSongGroup(), lastSongRand, false);
         SetWiseEQ(lastEQRand, false);
 
         SetPath();
@@ -146,7 +146,7 @@ public class RandWeight : MonoBehaviour {
 
         int tempSong = GetSong();
         tempSong = G.CheckForSongSolo(tempSong);
-        SetWiseSong(G.GetSong(), tempSong, false);
+        SetWiseSong(G.GetSongGroup(), tempSong, false);
         lastSongRand = tempSong;
 
         bool determiningRand = true;
@@ -321,19 +321,19 @@ public class RandWeight : MonoBehaviour {
                 s = "Core1";
                 // The Core tasks use song group 0 (full songs); Delay and Gain use group 1
                 // (stems), which SetWiseSong switches on.
-                G.SetSong(0);
+                G.SetSongGroup(0);
                 break;
             case 1:
                 s = "Core2";
-                G.SetSong(0);
+                G.SetSongGroup(0);
                 break;
             case 2:
                 s = "Delay";
-                G.SetSong(1);
+                G.SetSongGroup(1);
                 break;
             case 3:
                 s = "Gain";
-                G.SetSong(1);
+                G.SetSongGroup(1);
                 break;
             default:
                 return;

@@ -123,7 +123,7 @@ public class SideBar4 : MonoBehaviour
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
 
-        int si = G.GetSong(); int n = G.songs[si].Count;
+        int si = G.GetSongGroup(); int n = G.songs[si].Count;
 
         for (int i = 0; i < n; i++)
         {
@@ -143,7 +143,7 @@ public class SideBar4 : MonoBehaviour
                 
                 // Turning solo on clears the solo on every other track first, so at most one stays
                 // soloed; turning it off hands control back to R.Restore.
-                if (block.GetSolo()){ G.ClearSolos1(i); R.SetWiseSong(G.GetSong(), i, true); }
+                if (block.GetSolo()){ G.ClearSongSolos(i); R.SetWiseSong(G.GetSongGroup(), i, true); }
                 else R.Restore();
             }
             GUI.color = defaultColor;

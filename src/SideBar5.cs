@@ -144,7 +144,7 @@ public class SideBar5 : MonoBehaviour
                 
                 // Only one band keeps its solo: soloing one clears the others, and un-soloing
                 // falls back to R.Restore.
-                if (block.GetSolo()) { G.ClearSolos3(i); R.SetWiseEQ(i,true); } else R.Restore();
+                if (block.GetSolo()) { G.ClearEQSolos(i); R.SetWiseEQ(i,true); } else R.Restore();
             }
             GUI.color = defaultColor;
 

@@ -143,7 +143,7 @@ public class SideBar6 : MonoBehaviour
                 
                 // Soloing clears the other solos so that only one remains; turning solo off calls
                 // R.Restore.
-                if (block.GetSolo()) { G.ClearSolos3(i); R.SetWiseEQ(i,true); } else R.Restore();
+                if (block.GetSolo()) { G.ClearEQSolos(i); R.SetWiseEQ(i,true); } else R.Restore();
             }
             GUI.color = defaultColor;
 

@@ -143,7 +143,7 @@ public class SideBar7 : MonoBehaviour
                 
                 // Soloing one band clears the other solos, and removing the solo restores R's
                 // previous state.
-                if (block.GetSolo()) { G.ClearSolos3(i); R.SetWiseEQ(i, true); } else R.Restore();
+                if (block.GetSolo()) { G.ClearEQSolos(i); R.SetWiseEQ(i, true); } else R.Restore();
             }
             GUI.color = defaultColor;
 

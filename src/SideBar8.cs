@@ -197,7 +197,7 @@ public class SideBar8 : MonoBehaviour
                 {
                   // This is called with the row index after the toggle, so the clicked band keeps
                   // its solo.
-                  G.ClearSolos3(n);
+                  G.ClearEQSolos(n);
                     R.SetWiseEQ(n, true); 
                  }
                 else

@@ -96,7 +96,7 @@ public class AnswerTests
     {
         Scene.Start();
         Global G = Global.GetInstance();
-        G.SetSong(0);
+        G.SetSongGroup(0);
         for (int i = 0; i < 20; i++) G.UpdateWeights(0, 2, 1, 3, true);
         Assert.Equal(20, G.bands[0][0].bias);
         Assert.Equal(1, G.bands[0][0].GetOdds());
@@ -120,7 +120,7 @@ public class AnswerTests
         Assert.Equal(0, G.GetABOdds());
         Assert.Equal(0, G.GetEQOdds());
         Assert.Equal(new[] { 25, 50, 75, 100 }, Enumerable.Range(1, 4).Select(G.GetTaskWeight));
-        G.SetSong(1);
+        G.SetSongGroup(1);
         Assert.Equal(0, G.GetSongOdds());
 
         foreach (Block band in G.bands[0]) band.bias = 10;

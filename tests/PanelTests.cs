@@ -48,14 +48,14 @@ public class PanelTests
         host.Click("\"Core1\"", "\"S\"");
         host.Click("[Tracks]");
         host.Click("[Pin]");
-        string solo = G.songs[G.GetSong()][2].GetName();
+        string solo = G.songs[G.GetSongGroup()][2].GetName();
         string log = host.Click("\"" + solo + "\"", "\"S\"");
         Assert.Contains("/Fagen/", log);
         host.Press("Answer0");
         Assert.Contains("Song: 2", host.Run("press Next"));
 
         host.Click("\"" + solo + "\"", "\"S\"");
-        string muted = G.songs[G.GetSong()][5].GetName();
+        string muted = G.songs[G.GetSongGroup()][5].GetName();
         host.Click("\"" + muted + "\"", "\"M\"");
         Assert.Contains("button \"M\" (red)", host.Run("look"));
         string question = "";
