@@ -217,13 +217,13 @@ public class RandWeight : MonoBehaviour {
     /// </summary>
     public int GetTask() {
         int chances = G.GetTaskChances();
-        int task = UnityEngine.Random.Range(0, chances);
+        int roll = UnityEngine.Random.Range(0, chances);
         int index = 0;
-        if (task < G.GetTaskWeight(1)) {
+        if (roll < G.GetTaskWeight(1)) {
             index = 0;
-        } else if (task < G.GetTaskWeight(2)) {
+        } else if (roll < G.GetTaskWeight(2)) {
             index = 1;
-        } else if (task < G.GetTaskWeight(3)) {
+        } else if (roll < G.GetTaskWeight(3)) {
             index = 2;
         } else {
             index = 3;
@@ -233,9 +233,9 @@ public class RandWeight : MonoBehaviour {
 
     public int GetAB() {
         int chances = G.GetABChances();
-        int task = UnityEngine.Random.Range(0, chances);
+        int roll = UnityEngine.Random.Range(0, chances);
         int index = 0;
-        if (task < G.GetABWeight(1)) {
+        if (roll < G.GetABWeight(1)) {
             index = 0;
         } else {
             index = 1;
@@ -245,26 +245,26 @@ public class RandWeight : MonoBehaviour {
 
     public int GetSong() {
         int chances = G.GetSongChances();
-        int task = UnityEngine.Random.Range(0, chances);
+        int roll = UnityEngine.Random.Range(0, chances);
         // The initial 4 is always overwritten; the chain ends in an else that returns 9.
         int index = 4;
-        if (task < G.GetSongWeight(1)) {
+        if (roll < G.GetSongWeight(1)) {
             index = 0;
-        } else if (task < G.GetSongWeight(2)) {
+        } else if (roll < G.GetSongWeight(2)) {
             index = 1;
-        } else if (task < G.GetSongWeight(3)) {
+        } else if (roll < G.GetSongWeight(3)) {
             index = 2;
-        } else if (task < G.GetSongWeight(4)) {
+        } else if (roll < G.GetSongWeight(4)) {
             index = 3;
-        } else if (task < G.GetSongWeight(5)) {
+        } else if (roll < G.GetSongWeight(5)) {
             index = 4;
-        } else if (task < G.GetSongWeight(6)) {
+        } else if (roll < G.GetSongWeight(6)) {
             index = 5;
-        } else if (task < G.GetSongWeight(7)) {
+        } else if (roll < G.GetSongWeight(7)) {
             index = 6;
-        } else if (task < G.GetSongWeight(8)) {
+        } else if (roll < G.GetSongWeight(8)) {
             index = 7;
-        } else if (task < G.GetSongWeight(9)) {
+        } else if (roll < G.GetSongWeight(9)) {
             index = 8;
         } else {
             index = 9;
@@ -274,25 +274,25 @@ public class RandWeight : MonoBehaviour {
     }
     public int GetEQ() {
         int chances = G.GetEQChances();
-        int task = UnityEngine.Random.Range(0, chances);
+        int roll = UnityEngine.Random.Range(0, chances);
         int index = 4;
-        if (task < G.GetEQWeight(1)) {
+        if (roll < G.GetEQWeight(1)) {
             index = 0;
-        } else if (task < G.GetEQWeight(2)) {
+        } else if (roll < G.GetEQWeight(2)) {
             index = 1;
-        } else if (task < G.GetEQWeight(3)) {
+        } else if (roll < G.GetEQWeight(3)) {
             index = 2;
-        } else if (task < G.GetEQWeight(4)) {
+        } else if (roll < G.GetEQWeight(4)) {
             index = 3;
-        } else if (task < G.GetEQWeight(5)) {
+        } else if (roll < G.GetEQWeight(5)) {
             index = 4;
-        } else if (task < G.GetEQWeight(6)) {
+        } else if (roll < G.GetEQWeight(6)) {
             index = 5;
-        } else if (task < G.GetEQWeight(7)) {
+        } else if (roll < G.GetEQWeight(7)) {
             index = 6;
-        } else if (task < G.GetEQWeight(8)) {
+        } else if (roll < G.GetEQWeight(8)) {
             index = 7;
-        } else if (task < G.GetEQWeight(9)) {
+        } else if (roll < G.GetEQWeight(9)) {
             index = 8;
         } else {
             index = 9;
@@ -552,11 +552,9 @@ public class RandWeight : MonoBehaviour {
         
         hintTimer -= Time.deltaTime;
         if(hintTimer > 0) {
-            // The divisor is a literal 10, matching hintTime; changing one without the other
-            // breaks the ramp.
-            float bias = hintTimer / 10.0f;
-            bias = 0.2f * (1.0f -bias);
-            hintSource.volume = bias;
+            float volume = hintTimer / hintTime;
+            volume = 0.2f * (1.0f -volume);
+            hintSource.volume = volume;
         }
     }
 
