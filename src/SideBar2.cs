@@ -71,8 +71,8 @@ public class SideBar2 : MonoBehaviour
         // 84 and font_size 38.
         int w = Screen.width; scale = w / 1000.0f;
 
-        icon_width = (int)(44 * w / 1000);
-        font_size = (int)(20 * w / 1000);
+        icon_width = 44 * w / 1000;
+        font_size = 20 * w / 1000;
 
         // The panel sits below the icon row and runs to the bottom; at 1920x1080 it starts at y =
         // 8 + 84 + 26.88 = 118.88 and is 949.12 tall.

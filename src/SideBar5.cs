@@ -70,7 +70,7 @@ public class SideBar5 : MonoBehaviour
         // and font_size 25.
         int w = Screen.width; scale = w / 1000.0f;
 
-        icon_width = (int)(44 * w / 1000);
+        icon_width = 44 * w / 1000;
         font_size = (int)(20 * scale);
 
         // This is a narrower panel than the track list, 256 units wide; at 1280 wide it is 327.68

@@ -69,7 +69,7 @@ public class SideBar6 : MonoBehaviour
         // does not change the sizes.
         int w = Screen.width; scale = w / 1000.0f;
 
-        icon_width = (int)(44 * w / 1000);
+        icon_width = 44 * w / 1000;
         font_size = (int)(20 * scale);
 
         // The window height is the screen height minus the top offset, minus 12; at 1000x800 that

@@ -71,7 +71,7 @@ public class SideBar7 : MonoBehaviour
         // font_size 16.
         int w = Screen.width; scale = w / 1000.0f;
 
-        icon_width = (int)(44 * w / 1000);
+        icon_width = 44 * w / 1000;
         font_size = (int)(20 * scale);
 
         // At 800 wide the panel is 204.8 pixels across and starts at y = 8 + 35 + 11.2 = 54.2.

@@ -84,7 +84,7 @@ public class SideBar8 : MonoBehaviour
         font_size = (int)(20f * scale);
         // The panel starts below the icon row and runs to near the bottom; the height is the
         // screen height minus its top, minus 32, plus 20.
-        windowRect = new Rect(8, 8+ icon_width + (14.0f * scale), 256 *scale, Screen.height - (8 + icon_width + (14.0f * scale)) - (32) + 20);
+        windowRect = new Rect(8, 8+ icon_width + (14.0f * scale), 256 *scale, Screen.height - (8 + icon_width + (14.0f * scale)) - 32 + 20);
     }
 
     private void OnGUI()
@@ -118,7 +118,7 @@ public class SideBar8 : MonoBehaviour
         }
 
         // Window IDs must be unique across all IMGUI windows; the other panel uses 876543.
-        windowRect = GUILayout.Window(987651, windowRect, new GUI.WindowFunction(SideBarWindow), "Gain Options", windowStyle);
+        windowRect = GUILayout.Window(987651, windowRect, SideBarWindow, "Gain Options", windowStyle);
     }
 
     private void SideBarWindow(int windowID)
@@ -148,7 +148,7 @@ public class SideBar8 : MonoBehaviour
 
         GUI.color = old_color;
 
-        var THWhite = GUI.color;
+        var defaultColor = GUI.color;
 
         GUILayout.BeginHorizontal();
 
@@ -206,7 +206,7 @@ public class SideBar8 : MonoBehaviour
                    R.Restore();
                 }
             }
-            GUI.color = THWhite;
+            GUI.color = defaultColor;
 
             if (B.GetMute()) 
             { GUI.color = Color.red; }
@@ -225,7 +225,7 @@ public class SideBar8 : MonoBehaviour
                 BH.MuteBand(n, !B.GetMute());      
             }
 
-            GUI.color = THWhite;
+            GUI.color = defaultColor;
 
             GUILayout.EndHorizontal();
         }

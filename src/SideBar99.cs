@@ -61,15 +61,15 @@ public class SideBar99 : MonoBehaviour
     {
         Debug.Log("SideBar99::Awake");
 
-        var www = Screen.width;
-        scale = www / 1000f;
+        var ww = Screen.width;
+        scale = ww / 1000f;
 
-        icon_width = 44 * www / 1000;
+        icon_width = 44 * ww / 1000;
 
         font_size = (int)(20f * scale);
         // This anchors the panel to the right edge, 8 px in. Its height is enough for about three
         // icon rows.
-        windowRect = new Rect(www - 8 - (384 * scale), 8 + icon_width + (14.0f * scale), 384* scale, icon_width * 3 +30*scale + 20);
+        windowRect = new Rect(ww - 8 - (384 * scale), 8 + icon_width + (14.0f * scale), 384* scale, icon_width * 3 +30*scale + 20);
     }
 
     private void OnGUI()
@@ -103,7 +103,7 @@ public class SideBar99 : MonoBehaviour
         }
 
         // The window ID must differ from every other IMGUI window's.
-        windowRect = GUILayout.Window(876543, windowRect, new GUI.WindowFunction(SideBarWindow), "About", windowStyle);
+        windowRect = GUILayout.Window(876543, windowRect, SideBarWindow, "About", windowStyle);
     }
 
     private void SideBarWindow(int windowID)
