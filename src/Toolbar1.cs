@@ -24,11 +24,8 @@ public class Toolbar1 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // The first slot is at the left margin, and later buttons step right by 6*m.
-        using (new GUILayout.AreaScope(new Rect(8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(8, 8, bar, bar)))
         {
            
             if (GUILayout.Button(buttonImage, GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))

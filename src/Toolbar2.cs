@@ -24,11 +24,8 @@ public class Toolbar2 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is slot 2, 6*m past the first button; for example, 1920 px gives m=19 and x=122.
-        using (new GUILayout.AreaScope(new Rect(6 * m+8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(6 * m+8, 8, bar, bar)))
         {
           
             if (GUILayout.Button(buttonImage,

@@ -23,11 +23,8 @@ public class Toolbar3 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is slot 3; the positions must stay in step with the sibling buttons.
-        using (new GUILayout.AreaScope(new Rect(12 * m+8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(12 * m+8, 8, bar, bar)))
         {
            
             if (GUILayout.Button(buttonImage,

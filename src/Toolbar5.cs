@@ -23,11 +23,8 @@ public class Toolbar5 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is slot 5, at 24*m+8.
-        using (new GUILayout.AreaScope(new Rect(24 * m+8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(24 * m+8, 8, bar, bar)))
         {
 
             if (GUILayout.Button(buttonImage,

@@ -24,11 +24,8 @@ public class Toolbar6 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is slot 6, at 30*m+8.
-        using (new GUILayout.AreaScope(new Rect(30 * m+8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(30 * m+8, 8, bar, bar)))
         {              
             if (GUILayout.Button(buttonImage,
                 GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))

@@ -23,11 +23,8 @@ public class Toolbar8 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is slot 8, at 42*m+8; ToolbarX draws in the next slot when shown.
-        using (new GUILayout.AreaScope(new Rect(42 * m+8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(42 * m+8, 8, bar, bar)))
         {
             if (GUILayout.Button(buttonImage,
                 GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))

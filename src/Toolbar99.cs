@@ -23,11 +23,8 @@ public class Toolbar99 : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This button is right-aligned, one button width plus m in from the screen edge.
-        using (new GUILayout.AreaScope(new Rect(ww-(bar + m), 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(ww-(bar + m), 8, bar, bar)))
         {
 
             if (GUILayout.Button(buttonImage,

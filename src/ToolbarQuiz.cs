@@ -49,11 +49,8 @@ public class ToolbarQuiz : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // The button sits in the bottom-left corner, 8 px from both edges.
-        using (new GUILayout.AreaScope(new Rect(8, (hh - 8) - (bar), WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(8, (hh - 8) - (bar), bar, bar)))
         {
 
             if (GUILayout.Button(buttonImage,

@@ -30,11 +30,8 @@ public class ToolbarX : MonoBehaviour
         var bar = 48 * ww / 1000;
         var m = 10 * ww / 1000;
 
-        var WIDTH = bar;
-        var HEIGHT = bar;
-
         // This is the slot after Toolbar8's, at 48*m+8.
-        using (new GUILayout.AreaScope(new Rect(48 * m + 8, 8, WIDTH, HEIGHT)))
+        using (new GUILayout.AreaScope(new Rect(48 * m + 8, 8, bar, bar)))
         {
             if (GUILayout.Button(tex,
                 GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true), GUILayout.Height(bar)))
